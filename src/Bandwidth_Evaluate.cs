@@ -141,9 +141,9 @@ namespace EtherCATACServoDriver
                 }
                 for (int i = 0; i < BodeDataSize; i++)
                 {
-                    // This measures distance from a gain of magnitude 3, so a point near +3 dB
-                    // matches as well as one near -3 dB.
-                    float funGetMin = Math.Abs(Math.Abs(BodeMagnitude[i]) - 3);
+                    // The point nearest -3 dB, as DrawChart finds it, so a reloaded sweep shows the
+                    // bandwidth it was saved with.
+                    float funGetMin = Math.Abs(BodeMagnitude[i] + 3);
                     if (funGetMin < dTempMin)
                     {
                         dTempMin = funGetMin;

@@ -40,6 +40,8 @@ namespace EtherCATACServoDriver
             this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.refreshComportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.btnResetError = new System.Windows.Forms.Button();
             this.parametersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.parameterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.softwareResetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -177,6 +179,7 @@ namespace EtherCATACServoDriver
             this.FileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.connectToolStripMenuItem,
             this.disconnectToolStripMenuItem,
+            this.refreshComportToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.FileToolStripMenuItem.Name = "FileToolStripMenuItem";
             this.FileToolStripMenuItem.Size = new System.Drawing.Size(44, 24);
@@ -203,6 +206,24 @@ namespace EtherCATACServoDriver
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(157, 26);
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // refreshComportToolStripMenuItem
+            // 
+            this.refreshComportToolStripMenuItem.Name = "refreshComportToolStripMenuItem";
+            this.refreshComportToolStripMenuItem.Size = new System.Drawing.Size(157, 26);
+            this.refreshComportToolStripMenuItem.Text = "Refresh COM Port";
+            this.refreshComportToolStripMenuItem.Click += new System.EventHandler(this.refreshComportToolStripMenuItem_Click);
+            // 
+            // btnResetError
+            // 
+            this.btnResetError.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnResetError.Location = new System.Drawing.Point(587, 30);
+            this.btnResetError.Name = "btnResetError";
+            this.btnResetError.Size = new System.Drawing.Size(100, 27);
+            this.btnResetError.TabIndex = 9;
+            this.btnResetError.Text = "Reset Alarm";
+            this.btnResetError.UseVisualStyleBackColor = true;
+            this.btnResetError.Click += new System.EventHandler(this.btnResetError_Click);
             // 
             // parametersToolStripMenuItem
             // 
@@ -631,6 +652,7 @@ namespace EtherCATACServoDriver
             this.Controls.Add(this.statusStrip1);
             this.Controls.Add(this.splitContainer1);
             this.Controls.Add(this.panel1);
+            this.Controls.Add(this.btnResetError);
             this.Controls.Add(this.menuStrip1);
             this.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -677,6 +699,8 @@ namespace EtherCATACServoDriver
         private System.Windows.Forms.ToolStripMenuItem jOGProgramToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem connectToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem refreshComportToolStripMenuItem;
+        private System.Windows.Forms.Button btnResetError;
         private System.Windows.Forms.ToolStripMenuItem tuningToolStripMenuItem;
         private System.Windows.Forms.DataGridView GView_MotionMonitor;
         private System.Windows.Forms.SplitContainer splitContainer1;

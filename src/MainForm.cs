@@ -134,6 +134,28 @@ namespace EtherCATACServoDriver
             public string name, vid, pid, description;
         }
 
+        // Command codes, the first byte of a request and field 1 of its reply.
+        public enum Command : byte
+        {
+            SEND_DATA = 0x0D,       // firmware update
+        }
+
+        // Firmware update steps, the second byte of a 0x0D request; the drive echoes them back as
+        // the FIRMWARE_UPDATE_STEP values of Firmware_Update.
+        public enum Data : byte
+        {
+            RESET_REQUEST = 2,
+            CHECK_DRIVER_STATUS = 3,
+            CLEAR_APPLICATION_PROGRAM = 4,
+            DOWNLOAD_BOOTBLOCK_DATA = 5,
+            WRITE_MCU_DATA_TO_FLASH = 6,
+            CLEAR_MCU_UPDATE_FLAG = 7,
+            EREASE_FPGA_SPI_FLASH = 9,
+            CHECK_FPGA_SPI_ERASE_STATUS = 10,
+            SEND_FPGA_DATA_BUFFER = 11,
+            WRITE_FPGA_BUFFER_TO_SPI_FLASH = 12,
+        }
+
 
         #endregion
 
@@ -491,11 +513,10 @@ namespace EtherCATACServoDriver
                         MotorPower = (Int16)int.Parse(sLenthBuffer[11]);
                         TotalOperatingTime = UInt32.Parse(sLenthBuffer[12]);
                         // Operating time arrives in milliseconds. Example: 3723004 ms is shown as
-                        // "0001:02:03.004". The format uses TimeSpan.Hours, the hours part of the
-                        // span, not total hours.
+                        // "0001:02:03.004". Total hours are shown, so the hours do not wrap at 24.
                         TimeSpan time = TimeSpan.FromMilliseconds(TotalOperatingTime);
                         string TotalOperatingTime_value = string.Format("{0:D4}:{1:D2}:{2:D2}.{3:D3}",
-                                                        time.Hours,
+                                                        (int)time.TotalHours,
                                                         time.Minutes,
                                                         time.Seconds,
                                                         time.Milliseconds);
@@ -909,7 +930,7 @@ namespace EtherCATACServoDriver
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            timer1.Enabled = false;
+            // Form5_FormClosing stops timer1 once the exit is confirmed, so answering No keeps polling.
             this.Close();
         }
 
