@@ -23,6 +23,7 @@ namespace DriveStandIn
         public readonly int[] MotorParameters = { 5, 28, 84, 3000, 6000, 45, 26, 1048576 };
         public long OperatingTimeOffset;        // ms the drive had run before this start
         public int Inputs = 0;
+        public int EtherCATState = 1;           // 1 INIT: no EtherCAT master here
         public int ElectricalAngleOffset = 72;
         public byte[] McuImage = new byte[0];
         public byte[] LogicImage = new byte[0];
@@ -306,7 +307,7 @@ namespace DriveStandIn
         {
             double power = Math.Abs(torque) / 1000 * 1.27 * Math.Abs(speed) * 2 * Math.PI / 60;
             return new long[] { 310, 35, (long)Math.Round(speedRef), (long)Math.Round(speed), (long)Math.Round(cmdPos), (long)Math.Round(actPos),
-                (long)Math.Round(torque), (long)Math.Round(power), OperatingTime(), 1, 1, mode != 0 ? 1 : 0, mode != 0 ? 0 : 1,
+                (long)Math.Round(torque), (long)Math.Round(power), OperatingTime(), EtherCATState, 1, mode != 0 ? 1 : 0, mode != 0 ? 0 : 1,
                 speed > 0 ? 1 : speed < 0 ? 2 : 0, InPosition() ? 1 : 0, alarm };
         }
 
@@ -330,14 +331,22 @@ namespace DriveStandIn
             Step(0);
             if (Math.Abs(speedRef) > MotorParameters[MAX_SPEED])
             {
-                RaiseAlarm(0xFF09);
+                Raise(0xFF09);
             }
         }
 
         /// <summary>
         /// Keeps the monitor at this moment, stops the motor and enters the alarm into the history.
         /// </summary>
-        void RaiseAlarm(int code)
+        public void RaiseAlarm(int code)
+        {
+            lock (sync)
+            {
+                Raise(code);
+            }
+        }
+
+        void Raise(int code)
         {
             alarm = code;
             alarmMonitor = new int[] { (int)OperatingTime(), (int)torque, (int)speed, (int)speedRef, (int)(cmdPos - actPos), (int)actPos, 310, 35, 0, 0, 0, 0 };
