@@ -115,7 +115,6 @@ namespace EtherCATACServoDriver
                 }
                 txtResonance.Text = (peak * SampleRate / nSamples).ToString();
                 FFTChart.ChartAreas[0].CursorX.Position = peak * SampleRate / nSamples;
-                FFTChart.Invalidate();
                 btnFFTStart.Text = "Start";
             }
         }

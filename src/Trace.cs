@@ -67,7 +67,6 @@ namespace EtherCATACServoDriver
                 TraceChart.Series[0].Points.AddXY(inx + i, speed);
                 TraceChart.Series[1].Points.AddXY(inx + i, torque);
             }
-            TraceChart.Invalidate();
         }
 
         private void Trace_FormClosing(object sender, FormClosingEventArgs e)

@@ -151,11 +151,24 @@ namespace System.Windows.Forms.DataVisualization.Charting
         ChartArea selectionArea;
         Point selectionStart;
         Point selectionEnd;
+        // Points, axes and cursors do not tell the chart when they change, so it redraws itself often.
+        readonly Timer redraw = new Timer { Interval = 200 };
 
         public Chart()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
             BackColor = Color.White;
+            redraw.Tick += (sender, e) => Invalidate();
+            redraw.Start();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                redraw.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         public void BeginInit()
