@@ -63,7 +63,7 @@ namespace EtherCATACServoDriver
         /// Magnitude in dB of bins 1 to N/2 - 1 of the discrete Fourier transform of the samples,
         /// their mean removed first; bin k lies at k * SampleRate / N Hz.
         /// </summary>
-        public static double[] MagnitudeSpectrum(double[] Data)
+        static double[] MagnitudeSpectrum(double[] Data)
         {
             int n = Data.Length;
             double mean = 0;

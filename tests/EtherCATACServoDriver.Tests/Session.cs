@@ -206,7 +206,10 @@ namespace EtherCATACServoDriver.Tests
                     form.Close();
                     continue;
                 }
-                responders.Dequeue()(form);
+                // Run outside the tick: Mono does not fire a timer again while its tick runs, and a
+                // responder may open a further dialog that the next tick must answer.
+                Action<Form> responder = responders.Dequeue();
+                form.BeginInvoke(responder, form);
             }
         }
 
