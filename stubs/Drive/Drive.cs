@@ -27,7 +27,7 @@ namespace DriveStandIn
         public int ElectricalAngleOffset = 72;
         public byte[] McuImage = new byte[0];
         public byte[] LogicImage = new byte[0];
-        public readonly List<byte> Received = new List<byte>();   // request command codes, in order
+        readonly List<byte> received = new List<byte>();
 
         readonly int master, slave;
         readonly Thread reader;
@@ -101,6 +101,12 @@ namespace DriveStandIn
             get { lock (sync) return alarm; }
         }
 
+        // The command codes of the requests received so far, in order.
+        public List<byte> Received
+        {
+            get { lock (sync) return received.ToList(); }
+        }
+
         public List<int[]> History
         {
             get { lock (sync) return history.ToList(); }
@@ -127,7 +133,7 @@ namespace DriveStandIn
                     string reply;
                     lock (sync)
                     {
-                        Received.Add(frame[0]);
+                        received.Add(frame[0]);
                         reply = Handle(frame);
                     }
                     byte[] line = Encoding.ASCII.GetBytes(reply + "\n");
@@ -224,6 +230,7 @@ namespace DriveStandIn
                     measurement = sub == 1 ? ResonanceBlocks(f[3]) : null;
                     return Ack(14, 0);
                 case 0x0F:
+                    Thread.Sleep(500);      // the restart takes a while; the reply comes after it
                     mode = 0;
                     speed = speedRef = torque = 0;
                     alarm = 0;

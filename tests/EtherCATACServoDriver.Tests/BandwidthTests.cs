@@ -18,6 +18,7 @@ namespace EtherCATACServoDriver.Tests
         static double Sweep(Session s, Bandwidth_Evaluate bwe)
         {
             Button start = Session.Field<Button>(bwe, "btn_FRF_Evaluate");
+            s.AfterPoll();
             start.PerformClick();
             Assert.Equal("Stop", start.Text);
             s.Until(() => start.Text == "Start", 30);

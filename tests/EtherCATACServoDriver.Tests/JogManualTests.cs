@@ -118,18 +118,21 @@ namespace EtherCATACServoDriver.Tests
                 Alarms alarms = s.Tool<Alarms>("fAlarm");
                 DataGridView history = Session.Field<DataGridView>(alarms, "GView_AlarmHistory");
                 TabControl tabs = Session.Field<TabControl>(alarms, "tabControl1");
+                s.AfterPoll();
                 tabs.SelectedIndex = 1;
                 s.Until(() => "[0xFF09]: MOTOR_OVERSPEED".Equals(history.Rows[0].Cells[1].Value));
                 Assert.StartsWith("00:00:0", history.Rows[0].Cells[2].Value.ToString());
                 Assert.Equal("[0x0000]: NO_ERROR", history.Rows[1].Cells[1].Value);
 
                 tabs.SelectedIndex = 2;
+                s.AfterPoll();
                 Session.Click(alarms, "btnGetError");
                 TextBox raw = Session.Field<TextBox>(alarms, "txtError");
                 s.Until(() => raw.Text.StartsWith("Error value: 65289, Time: "));
 
                 tabs.SelectedIndex = 1;
-                s.Pump(300);
+                s.Until(() => "[0xFF09]: MOTOR_OVERSPEED".Equals(history.Rows[0].Cells[1].Value));
+                s.AfterPoll();
                 Session.Click(alarms, "btnClearHistory");
                 s.Until(() => "[0x0000]: NO_ERROR".Equals(history.Rows[0].Cells[1].Value));
                 Assert.Empty(s.Drive.History);

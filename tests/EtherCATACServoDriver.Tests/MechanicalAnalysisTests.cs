@@ -15,6 +15,7 @@ namespace EtherCATACServoDriver.Tests
                 s.Menu("frequencyResponseToolStripMenuItem");
                 FFT fft = s.Tool<FFT>("fFFT");
                 Button start = Session.Field<Button>(fft, "btnFFTStart");
+                s.AfterPoll();
                 start.PerformClick();
                 Assert.Equal("Stop", start.Text);
                 s.Until(() => start.Text == "Start");

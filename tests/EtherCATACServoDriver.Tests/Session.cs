@@ -164,6 +164,18 @@ namespace EtherCATACServoDriver.Tests
             Descendants(form).OfType<Button>().First(b => b.Text.Replace("&", "") == caption).PerformClick();
         }
 
+        /// <summary>
+        /// Waits until the next monitor poll has been answered. MainForm reads one reply line at a
+        /// time and drops what else is waiting, so a request whose reply matters is sent just after
+        /// a poll, as it is not answered together with the next one.
+        /// </summary>
+        public void AfterPoll()
+        {
+            int count = Drive.Received.Count;
+            Until(() => Drive.Received.Count > count);
+            Pump(30);
+        }
+
         // Hands the next modal dialog to the action, which must close it.
         public void OnDialog(Action<Form> action)
         {
@@ -208,8 +220,20 @@ namespace EtherCATACServoDriver.Tests
                 }
                 // Run outside the tick: Mono does not fire a timer again while its tick runs, and a
                 // responder may open a further dialog that the next tick must answer.
+                // A responder that fails closes its dialog, so that the test ends and reports it.
                 Action<Form> responder = responders.Dequeue();
-                form.BeginInvoke(responder, form);
+                form.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        responder(form);
+                    }
+                    catch (Exception ex)
+                    {
+                        Messages.Add("unexpected dialog: its responder failed: " + ex.Message);
+                        form.Close();
+                    }
+                }));
             }
         }
 
