@@ -62,7 +62,7 @@ namespace EtherCATACServoDriver.Tests
         }
 
         [Fact]
-        public void RefusedWhileTuningIsOpenOrAnAlarmIsActive()
+        public void RefusedWhileAnotherToolIsOpenOrAnAlarmIsActive()
         {
             using (Session s = new Session())
             {
@@ -72,11 +72,23 @@ namespace EtherCATACServoDriver.Tests
                 Assert.Equal("Tuning Program is openning.\r\nPlease stop Tuning Program and open Jog Program again", s.Messages[0]);
                 s.Tool<Tuning>("fTuning").Close();
 
+                s.Menu("frequencyResponseToolStripMenuItem");
+                s.Answer("OK");
+                s.Menu("jogManualToolStripMenuItem");
+                Assert.Equal("Mechanical Analysis Program is openning.\r\nPlease stop Mechanical Analysis Program and open Jog Program again", s.Messages[1]);
+                s.Tool<FFT>("fFFT").Close();
+
+                s.Menu("bandwidthEvaluateToolStripMenuItem");
+                s.Answer("OK");
+                s.Menu("jogManualToolStripMenuItem");
+                Assert.Equal("Bandwidth Evaluate Program is openning.\r\nPlease stop Bandwidth Evaluate Program and open Jog Program again", s.Messages[2]);
+                s.Tool<Bandwidth_Evaluate>("fBWEvaluate").Close();
+
                 s.Drive.RaiseAlarm(0xFF05);
                 s.Until(() => MainForm.ErrorCode == 0xFF05);
                 s.Answer("OK");
                 s.Menu("jogManualToolStripMenuItem");
-                Assert.Equal("An alarm has occurred.\r\nPlease reset the alarm and open Jog Program again.", s.Messages[1]);
+                Assert.Equal("An alarm has occurred.\r\nPlease reset the alarm and open Jog Program again.", s.Messages[3]);
                 Assert.Null(s.Tool<JogManual>("fJogManual"));
             }
         }

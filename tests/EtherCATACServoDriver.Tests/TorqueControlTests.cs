@@ -44,15 +44,21 @@ namespace EtherCATACServoDriver.Tests
         }
 
         [Fact]
-        public void RefusedWhileAJogIsOpen()
+        public void RefusedWhileTuningOrAJogIsOpen()
         {
             using (Session s = new Session())
             {
+                s.Menu("gainTuningToolStripMenuItem");
+                s.Answer("OK");
+                s.Menu("torqueControlToolStripMenuItem");
+                Assert.Equal("Tuning Program is openning.\r\nPlease stop Tuning Program and open Torque Control Program again", s.Messages[0]);
+                s.Tool<Tuning>("fTuning").Close();
+
                 s.Answer("OK");
                 s.Menu("jogManualToolStripMenuItem");
                 s.Answer("OK");
                 s.Menu("torqueControlToolStripMenuItem");
-                Assert.Equal("JOG Program is openning.\r\nPlease stop JOG Program and open Torque Control Program again", s.Messages[0]);
+                Assert.Equal("JOG Program is openning.\r\nPlease stop JOG Program and open Torque Control Program again", s.Messages[1]);
                 Assert.Null(s.Tool<Torque_Control>("fTorqueCtrl"));
             }
         }
