@@ -328,7 +328,6 @@ namespace DriveStandIn
             }
             else if (f[1] == 2)
             {
-                mode = 2;
                 programOrigin = cmdPos;
                 programDistance = BigEndian(f, 3, 4);
                 programSpeed = BigEndian(f, 7, 2);
