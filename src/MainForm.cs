@@ -777,7 +777,10 @@ namespace EtherCATACServoDriver
 
         private void Refresh_Form()
         {
-
+            if (!SerialPortComunicator.SerialPort.IsOpen)
+            {
+                Connect_COM_Port();
+            }
         }
 
         /// <summary>

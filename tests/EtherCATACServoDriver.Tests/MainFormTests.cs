@@ -71,6 +71,23 @@ namespace EtherCATACServoDriver.Tests
         }
 
         [Fact]
+        public void RefreshComPortConnectsAgainWhenTheDriveIsThere()
+        {
+            using (Session s = new Session())
+            {
+                s.Menu("disconnectToolStripMenuItem");
+                s.Plug(false);
+                s.Answer("OK");
+                s.Menu("refreshComportToolStripMenuItem");
+                Assert.Equal(new[] { "Cannot found device !" }, s.Messages);
+                Assert.False(SerialPortComunicator.SerialPort.IsOpen);
+                s.Plug(true);
+                s.Menu("refreshComportToolStripMenuItem");
+                s.WaitReady();
+            }
+        }
+
+        [Fact]
         public void ExitAsksAndNoKeepsPolling()
         {
             using (Session s = new Session())
@@ -109,14 +126,17 @@ namespace EtherCATACServoDriver.Tests
             using (Session s = new Session())
             {
                 string text = null;
+                Size fits = Size.Empty;
                 s.OnDialog(f =>
                 {
-                    text = Session.Field<Label>(f, "lbProduct").Text;
+                    Label label = Session.Field<Label>(f, "lbProduct");
+                    text = label.Text;
+                    fits = label.Size - TextRenderer.MeasureText(text, label.Font, new Size(label.Width, int.MaxValue), TextFormatFlags.WordBreak);
                     Session.Press(f, "OK");
                 });
                 s.Menu("aboutToolStripMenuItem");
-                Assert.Contains("nEXT1 Configurator", text);
-                Assert.Contains("Version 1.0.0", text);
+                Assert.EndsWith("\r\nVersion 1.0.0\r\nEtherCAT AC Servo Driver", text);
+                Assert.True(fits.Width >= 0 && fits.Height >= 0, "the label is too small for its text");
             }
         }
     }
