@@ -113,10 +113,13 @@ namespace EtherCATACServoDriver
 
         private void btnWrite_Click(object sender, EventArgs e)
         {
-            GView_DriverParameter.EndEdit();
-            GView_MotorParameter.EndEdit();
             try
             {
+                // A cell whose text does not parse to the type of its value stays in edit mode.
+                if (!GView_DriverParameter.EndEdit() || !GView_MotorParameter.EndEdit())
+                {
+                    throw new FormatException();
+                }
                 foreach (DataGridViewRow row in GView_DriverParameter.Rows)
                 {
                     MainForm.DriverParameter[row.Index] = Convert.ToInt32(row.Cells[2].Value);

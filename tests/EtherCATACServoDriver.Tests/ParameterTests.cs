@@ -41,5 +41,26 @@ namespace EtherCATACServoDriver.Tests
                 Assert.Equal(40, s.Drive.DriverParameters[7]);
             }
         }
+
+        [Fact]
+        public void WriteRefusesAValueThatIsNotANumberAndSendsNothing()
+        {
+            using (Session s = new Session())
+            {
+                s.Menu("parameterToolStripMenuItem");
+                Parameter parameter = s.Tool<Parameter>("fParameter");
+                DataGridView driver = Session.Field<DataGridView>(parameter, "GView_DriverParameter");
+                Session.Field<DataGridView>(parameter, "GView_MotorParameter").Rows[3].Cells[2].Value = "2500";
+                driver.CurrentCell = driver.Rows[8].Cells[2];
+                driver.BeginEdit(true);
+                driver.EditingControl.Text = "abc";
+                s.Answer("OK");
+                Session.Click(parameter, "btnWrite");
+                s.Pump(500);
+                Assert.Equal(new[] { "Parameter values must be numbers." }, s.Messages);
+                Assert.DoesNotContain(s.Drive.Received, c => c == 0x01);
+                Assert.Equal(3000, s.Drive.MotorParameters[3]);
+            }
+        }
     }
 }
