@@ -26,9 +26,10 @@ namespace EtherCATACServoDriver
         private void btnStart_Click(object sender, EventArgs e)
         {
             double torque;
-            if (!double.TryParse(txtTorque.Text, out torque))
+            // The reference goes out as a signed 16-bit count of 0.1 %.
+            if (!double.TryParse(txtTorque.Text, out torque) || Math.Abs(torque) > 3276.7)
             {
-                MessageBox.Show("Torque reference must be a number.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Torque reference must be -3276.7 - 3276.7 %.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             Int16 reference = (Int16)Math.Round(torque * 10);

@@ -30,6 +30,22 @@ namespace EtherCATACServoDriver.Tests
         }
 
         [Fact]
+        public void ATorqueTheRequestCannotCarryIsRefused()
+        {
+            using (Session s = new Session())
+            {
+                s.Menu("torqueControlToolStripMenuItem");
+                Torque_Control torque = s.Tool<Torque_Control>("fTorqueCtrl");
+                Session.Field<TextBox>(torque, "txtTorque").Text = "5000";
+                s.Answer("OK");
+                Session.Click(torque, "btnStart");
+                Assert.Equal(new[] { "Torque reference must be -3276.7 - 3276.7 %." }, s.Messages);
+                s.Pump(300);
+                Assert.DoesNotContain(s.Drive.Received, c => c == 0x0B);
+            }
+        }
+
+        [Fact]
         public void ClosingTheWindowStopsTheMotor()
         {
             using (Session s = new Session())
