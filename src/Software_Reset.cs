@@ -55,6 +55,12 @@ namespace EtherCATACServoDriver
             this.Close();
         }
 
+        // A reply that comes after the window has closed is dropped, so polling resumes here.
+        private void Software_Reset_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            MainForm.bEnableSwReset = false;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -110,6 +116,7 @@ namespace EtherCATACServoDriver
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Software Reset";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Software_Reset_FormClosed);
             this.ResumeLayout(false);
         }
     }

@@ -32,6 +32,23 @@ namespace EtherCATACServoDriver.Tests
         }
 
         [Fact]
+        public void ClosingDuringAResetResumesPolling()
+        {
+            using (Session s = new Session())
+            {
+                s.Answer("OK");
+                s.OnDialog(f =>
+                {
+                    Session.Click(f, "btnReset");
+                    Session.Click(f, "btnClose");
+                });
+                s.Menu("softwareResetToolStripMenuItem");
+                Assert.False(MainForm.bEnableSwReset);
+                Assert.Equal("310", s.Monitor("GView_MotionMonitor", 0).ToString());
+            }
+        }
+
+        [Fact]
         public void CancelOnTheWarningOpensNothing()
         {
             using (Session s = new Session())
