@@ -140,11 +140,13 @@ namespace EtherCATACServoDriver
                 MCUCheckSum = (byte)(~MCUCheckSum + 1);
                 PALCheckSum = (byte)(~PALCheckSum + 1);
 
-                // Either image failing its checksum aborts the load and leaves the Download button
-                // disabled.
+                // Either image failing its checksum aborts the load and disables the Download button,
+                // as the buffers now hold the refused file.
                 if ((MCUCheckSum != Convert.ToByte(FileLines[5].Split(':')[1], 16)) || (PALCheckSum != Convert.ToByte(FileLines[9].Split(':')[1], 16)))
                 {
                     rtbxStatus.Text += "-> Firmware Checksum Error";
+                    txtFwVersion.Text = "";
+                    btnStartUpdate.Enabled = false;
                     return;
                 }
 

@@ -66,32 +66,38 @@ namespace EtherCATACServoDriver.Tests
         [Fact]
         public void AFileOfAnotherKindOrWithABadChecksumIsRefused()
         {
+            string good = ProgrammingFile(Image(10, 1), Image(10, 2));
             string other = ProgrammingFile(Image(10, 3), Image(10, 4), "Some Other Device File");
             string corrupt = ProgrammingFile(Image(10, 3), Image(10, 4), checksumError: 1);
             using (Session s = new Session())
             {
-                string log = null;
+                string log = null, version = null;
                 bool download = true, polling = true;
                 s.OnDialog(f =>
                 {
                     polling = MainForm.ExecuteFWUpdate;
+                    s.ChooseFile(good);
+                    Session.Click(f, "btnBrowser");
                     s.ChooseFile(other);
                     s.Answer("OK");
                     Session.Click(f, "btnBrowser");
                     s.ChooseFile(corrupt);
                     Session.Click(f, "btnBrowser");
                     log = Session.Field<RichTextBox>(f, "rtbxStatus").Text;
+                    version = Session.Field<TextBox>(f, "txtFwVersion").Text;
                     download = Session.Field<Button>(f, "btnStartUpdate").Enabled;
                     f.Close();
                 });
                 s.Menu("firmwareUpdateToolStripMenuItem1");
                 Assert.True(polling);
                 Assert.Equal("Programing File is not compatible", s.Messages[0]);
-                Assert.Equal("-> Firmware Checksum Error", log);
+                Assert.EndsWith("successfully\r\n-> Firmware Checksum Error", log);
+                Assert.Equal("", version);
                 Assert.False(download);
                 Assert.False(MainForm.ExecuteFWUpdate);
                 Assert.Equal("310", s.Monitor("GView_MotionMonitor", 0).ToString());
             }
+            File.Delete(good);
             File.Delete(other);
             File.Delete(corrupt);
         }
