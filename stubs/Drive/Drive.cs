@@ -25,6 +25,7 @@ namespace DriveStandIn
         public int Inputs = 0;
         public int EtherCATState = 1;           // 1 INIT: no EtherCAT master here
         public int ElectricalAngleOffset = 72;
+        public string Model = "ECAT-SERVO-STANDIN", SerialNumber = "SN-000001", FirmwareVersion = "1.00", HardwareVersion = "A1";
         public byte[] McuImage = new byte[0];
         public byte[] LogicImage = new byte[0];
         readonly List<byte> received = new List<byte>();
@@ -184,7 +185,12 @@ namespace DriveStandIn
             {
                 return "NAK," + cmd + ",0,0," + cmd;
             }
-            Advance();
+            // While a measurement runs, a monitor poll leaves the model to the trace blocks, which
+            // step it themselves over the time since the last block.
+            if (cmd != 0x03 || measurement == null)
+            {
+                Advance();
+            }
             switch (cmd)
             {
                 case 0x01:
@@ -211,7 +217,7 @@ namespace DriveStandIn
                 case 0x08:
                     return Alarms(sub);
                 case 0x09:
-                    return "ACK,9,0,4,ECAT-SERVO-STANDIN,SN-000001,1.00,A1,9";
+                    return "ACK,9,0,4," + string.Join(",", Model, SerialNumber, FirmwareVersion, HardwareVersion) + ",9";
                 case 0x0A:
                     bool inPosition = InPosition();
                     return Ack(10, 1, Inputs, (alarm == 0 ? 1 : 2) | (inPosition ? 4 : 0) | (mode != 0 ? 8 : 0));

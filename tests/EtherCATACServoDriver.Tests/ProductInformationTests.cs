@@ -9,14 +9,14 @@ namespace EtherCATACServoDriver.Tests
         [Fact]
         public void ShowsTheDrivesFourFields()
         {
-            using (Session s = new Session())
+            using (Session s = new Session(setup: d => { d.Model = "SV-200"; d.SerialNumber = "S123"; d.FirmwareVersion = "2.5"; d.HardwareVersion = "B3"; }))
             {
                 s.Menu("productInformationToolStripMenuItem");
                 Product_Information info = s.Tool<Product_Information>("fProductInfo");
-                s.Until(() => Session.Field<TextBox>(info, "txtModel").Text == "ECAT-SERVO-STANDIN");
-                Assert.Equal("SN-000001", Session.Field<TextBox>(info, "txtSerialNumber").Text);
-                Assert.Equal("1.00", Session.Field<TextBox>(info, "txtFwVersion").Text);
-                Assert.Equal("A1", Session.Field<TextBox>(info, "txtHwVersion").Text);
+                s.Until(() => Session.Field<TextBox>(info, "txtModel").Text == "SV-200");
+                Assert.Equal("S123", Session.Field<TextBox>(info, "txtSerialNumber").Text);
+                Assert.Equal("2.5", Session.Field<TextBox>(info, "txtFwVersion").Text);
+                Assert.Equal("B3", Session.Field<TextBox>(info, "txtHwVersion").Text);
                 Assert.False(MainForm.RequestDriverInfo);
             }
         }
