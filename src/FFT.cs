@@ -163,8 +163,8 @@ namespace EtherCATACServoDriver
             this.label1.Location = new System.Drawing.Point(575, 18);
             this.label1.Size = new System.Drawing.Size(140, 20);
             this.label1.Text = "Amplitude (0 - 100%):";
-            this.label2.Location = new System.Drawing.Point(575, 108);
-            this.label2.Size = new System.Drawing.Size(140, 20);
+            this.label2.Location = new System.Drawing.Point(575, 100);
+            this.label2.Size = new System.Drawing.Size(140, 34);
             this.label2.Text = "Resonance Frequency (Hz):";
             // 
             // txtAmplitude, txtResonance
