@@ -135,7 +135,10 @@ namespace EtherCATACServoDriver.Tests
                     Session.Press(f, "OK");
                 });
                 s.Menu("aboutToolStripMenuItem");
-                Assert.EndsWith("\r\nVersion 1.0.0\r\nEtherCAT AC Servo Driver", text);
+                string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith("Version ", lines[1]);
+                Assert.Equal("EtherCAT AC Servo Driver", lines[2]);
                 Assert.True(fits.Width >= 0 && fits.Height >= 0, "the label is too small for its text");
             }
         }
