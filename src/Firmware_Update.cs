@@ -107,69 +107,83 @@ namespace EtherCATACServoDriver
 
             if (ofdOpenFile.ShowDialog() == DialogResult.OK)
             {
-                String[] FileLines = File.ReadAllLines(ofdOpenFile.FileName);
+                // A file too short or not in the expected layout is refused like a file of another
+                // kind; the buffers may already hold part of it, so Download is disabled as after a
+                // checksum error.
+                try
+                {
+                    String[] FileLines = File.ReadAllLines(ofdOpenFile.FileName);
 
-                if(FileLines[0].Split(':')[1] != "ECAT AC Servo Driver Programming File")
+                    if(FileLines[0].Split(':')[1] != "ECAT AC Servo Driver Programming File")
+                    {
+                        MessageBox.Show("Programing File is not compatible", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
+
+                    nMCUMemSize = Convert.ToInt32(FileLines[3].Split(':')[1], 16);
+                    nPALMemSize = Convert.ToInt32(FileLines[7].Split(':')[1], 16);
+
+                    nMCUMemoryBuffer = new byte[nMCUMemSize];
+                    nPALMemoryBuffer = new byte[nPALMemSize];
+
+                    for (int i = 0; i < nMCUMemSize; i++)
+                    {
+                        // Each byte is two hex characters, so line 4 must hold at least 2 *
+                        // nMCUMemSize characters or Substring throws.
+                        nMCUMemoryBuffer[i] = Convert.ToByte(FileLines[4].Substring(2*i, 2), 16);
+                        MCUCheckSum += nMCUMemoryBuffer[i];
+                    }
+
+                    for (int i = 0; i < nPALMemSize; i++)
+                    {
+                        nPALMemoryBuffer[i] = Convert.ToByte(FileLines[8].Substring(2*i, 2), 16);
+                        PALCheckSum += nPALMemoryBuffer[i];
+                    }
+
+                    // Two's-complement of the byte sum, so the data plus the stored checksum sum to
+                    // zero mod 256; e.g. a sum of 0x37 gives 0xC9.
+                    MCUCheckSum = (byte)(~MCUCheckSum + 1);
+                    PALCheckSum = (byte)(~PALCheckSum + 1);
+
+                    // Either image failing its checksum aborts the load and disables the Download
+                    // button, as the buffers now hold the refused file.
+                    if ((MCUCheckSum != Convert.ToByte(FileLines[5].Split(':')[1], 16)) || (PALCheckSum != Convert.ToByte(FileLines[9].Split(':')[1], 16)))
+                    {
+                        rtbxStatus.Text += "-> Firmware Checksum Error";
+                        txtFwVersion.Text = "";
+                        btnStartUpdate.Enabled = false;
+                        return;
+                    }
+
+                    // The logic-chip image is written in 264-byte flash pages, each sent as two
+                    // 132-byte halves; e.g. 2640 bytes gives 10 pages and 20 halves.
+                    PALTotalPages = nPALMemoryBuffer.Length / 264;
+                    PALOffsetLength = nPALMemoryBuffer.Length / 132;
+
+                    rtbxStatus.Text += "-> Load Programming File: " + ofdOpenFile.FileName.ToString() + " successfully\r\n";
+
+                    Version = FileLines[1].Split(':')[1];
+                    txtFwVersion.Text = Version;
+
+                    btnStartUpdate.Enabled = true;
+                }
+                catch (Exception)
                 {
                     MessageBox.Show("Programing File is not compatible", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return;
-                }
-
-                nMCUMemSize = Convert.ToInt32(FileLines[3].Split(':')[1], 16);
-                nPALMemSize = Convert.ToInt32(FileLines[7].Split(':')[1], 16);
-
-                nMCUMemoryBuffer = new byte[nMCUMemSize];
-                nPALMemoryBuffer = new byte[nPALMemSize];
-
-                for (int i = 0; i < nMCUMemSize; i++)
-                {
-                    // Each byte is two hex characters, so line 4 must hold at least 2 *
-                    // nMCUMemSize characters or Substring throws.
-                    nMCUMemoryBuffer[i] = Convert.ToByte(FileLines[4].Substring(2*i, 2), 16);
-                    MCUCheckSum += nMCUMemoryBuffer[i];
-                }
-
-                for (int i = 0; i < nPALMemSize; i++)
-                {
-                    nPALMemoryBuffer[i] = Convert.ToByte(FileLines[8].Substring(2*i, 2), 16);
-                    PALCheckSum += nPALMemoryBuffer[i];
-                }
-
-                // Two's-complement of the byte sum, so the data plus the stored checksum sum to
-                // zero mod 256; e.g. a sum of 0x37 gives 0xC9.
-                MCUCheckSum = (byte)(~MCUCheckSum + 1);
-                PALCheckSum = (byte)(~PALCheckSum + 1);
-
-                // Either image failing its checksum aborts the load and disables the Download button,
-                // as the buffers now hold the refused file.
-                if ((MCUCheckSum != Convert.ToByte(FileLines[5].Split(':')[1], 16)) || (PALCheckSum != Convert.ToByte(FileLines[9].Split(':')[1], 16)))
-                {
-                    rtbxStatus.Text += "-> Firmware Checksum Error";
                     txtFwVersion.Text = "";
                     btnStartUpdate.Enabled = false;
-                    return;
                 }
-
-                // The logic-chip image is written in 264-byte flash pages, each sent as two
-                // 132-byte halves; e.g. 2640 bytes gives 10 pages and 20 halves.
-                PALTotalPages = nPALMemoryBuffer.Length / 264;
-                PALOffsetLength = nPALMemoryBuffer.Length / 132;
-
-                rtbxStatus.Text += "-> Load Programming File: " + ofdOpenFile.FileName.ToString() + " successfully\r\n";
-
-                Version = FileLines[1].Split(':')[1];
-                txtFwVersion.Text = Version;
-
-                btnStartUpdate.Enabled = true;
             }
         }
 
         /// <summary>
         /// Starts the sequence at STOP_DEVICE; only reachable after a file passed its checksums in
-        /// btnBrowser_Click.
+        /// btnBrowser_Click. Every step starts afresh, also after an update cancelled midway.
         /// </summary>
         private void btnStartUpdate_Click(object sender, EventArgs e)
         {
+            DeviceStopped = ProgramCleared = DeviceIsInBootMode = FirmwareCleared = FlashIsCleared = false;
+            MCUAddressOffset = PALOffset1 = PALOffset2 = PALPageWrite = Delayms = nDelayCycle = 0;
             timer1.Enabled = true;
             btnStartUpdate.Enabled = false;
             btnBrowser.Enabled = false;
@@ -254,8 +268,8 @@ namespace EtherCATACServoDriver
                     break;
                 case (ushort)FIRMWARE_UPDATE_STEP.CHECK_DRIVER_STATUS:
                     {
-                        // Polls status every tenth tick (about 200 ms at the 20 ms interval) and
-                        // restarts the count after each poll.
+                        // Polls status every tenth tick (about 200 ms at the 20 ms interval); the
+                        // count restarts at 1 after each poll, so the next poll is ten ticks later.
                         if(nDelayCycle % 10 == 0)
                         {
                             try
@@ -283,7 +297,7 @@ namespace EtherCATACServoDriver
                                 break;
                             }
                              
-                            nDelayCycle = 0;
+                            nDelayCycle = 1;
                         }
                         else
                         {
@@ -412,8 +426,8 @@ namespace EtherCATACServoDriver
                 case (ushort)FIRMWARE_UPDATE_STEP.EREASE_FPGA_SPI_FLASH:
                     {
                         // Stops the main form's own periodic traffic so it does not interleave
-                        // with the logic-chip transfer; FINISH turns it back on, but the error
-                        // exits here leave it off.
+                        // with the logic-chip transfer; FINISH turns it back on, and so does
+                        // closing the dialog after an error exit here.
                         MainForm.EnableSendDataInTimer = false;
 
                         MainForm.Buffer[0] = (byte)MainForm.Command.SEND_DATA;
@@ -480,7 +494,7 @@ namespace EtherCATACServoDriver
                         {
                             rtbxStatus.Text += "-> PAL Program is Erased\r\n";
                             PBarUpdate.Value = 0;
-                            lbUpdateStatus.Text = "0%";
+                            lbUpdatePercent.Text = "0%";
                             ExecuteStep = (ushort)FIRMWARE_UPDATE_STEP.SEND_FPGA_PAGE_DATA;
                         }
                             
@@ -499,7 +513,8 @@ namespace EtherCATACServoDriver
 
                         // Full 132-byte halves are sent until PALOffsetLength; after that the
                         // remainder, length minus 132 * PALOffset2, is sent, which is zero when
-                        // the image is an exact multiple of 132.
+                        // the image ends with a first half (an odd multiple of 132); an image of
+                        // whole pages ends with its last page write.
                         if (PALOffset2 < PALOffsetLength)
                         {
                             MainForm.Buffer[4] = Convert.ToByte(132);
@@ -574,6 +589,7 @@ namespace EtherCATACServoDriver
                         ExecuteStep = (ushort)FIRMWARE_UPDATE_STEP.IDLE;
                         lbUpdateStatus.Text = "Firmware Update successfully, Please reboot the drive";
                         PBarUpdate.Value = 100;
+                        lbUpdatePercent.Text = "100%";
                         rtbxStatus.Text += "-> PAL is Updated\r\n";
                         btnFinish.Enabled = true;
                         PALIsUpdate = true;
@@ -684,9 +700,16 @@ namespace EtherCATACServoDriver
                         {
                             // Each acknowledged half advances PALOffset2; a reply of 0 means the
                             // drive wants the second half of the page, and any other value means
-                            // the page buffer is full and should be written to flash.
+                            // the page buffer is full and should be written to flash. A reply that
+                            // does not fit the half just sent (first half: 0, second half: not 0)
+                            // repeats one already counted, as the timer re-sends until it is
+                            // answered, and is ignored.
                             if (PALOffset2 < PALOffsetLength)
                             {
+                                if ((Convert.ToInt32(Buffer[4]) == 0) != (PALOffset1 == 0))
+                                {
+                                    break;
+                                }
                                 PALOffset2++;
                                 if (Convert.ToInt32(Buffer[4]) == 0)
                                 {
@@ -709,17 +732,20 @@ namespace EtherCATACServoDriver
                         break;
                     case (ushort)FIRMWARE_UPDATE_STEP.WRITE_FPGA_PAGE_DATA_TO_SPI_FLASH:
                         {
-                            // Advances to the next page only when the echoed page number matches
-                            // and pages remain; any mismatch, or reaching PALTotalPages, goes
-                            // straight to FINISH.
-                            if ((PALPageWrite < PALTotalPages) && (PALPageWrite == Convert.ToInt32(Buffer[4])))
+                            // Only a reply that echoes the page just written counts; a repeated
+                            // reply for a page already counted is ignored. The next page follows
+                            // while image bytes remain past the pages written, else FINISH.
+                            if (PALPageWrite == Convert.ToInt32(Buffer[4]))
                             {
                                 PALPageWrite++;
-                                ExecuteStep = (ushort)FIRMWARE_UPDATE_STEP.SEND_FPGA_PAGE_DATA;
-                            }
-                            else
-                            {
-                                ExecuteStep = (ushort)FIRMWARE_UPDATE_STEP.FINISH;
+                                if (264 * PALPageWrite < nPALMemoryBuffer.Length)
+                                {
+                                    ExecuteStep = (ushort)FIRMWARE_UPDATE_STEP.SEND_FPGA_PAGE_DATA;
+                                }
+                                else
+                                {
+                                    ExecuteStep = (ushort)FIRMWARE_UPDATE_STEP.FINISH;
+                                }
                             }
                             
                         }
@@ -736,14 +762,15 @@ namespace EtherCATACServoDriver
         }
 
         /// <summary>
-        /// Stops the state machine and clears the main form's update flag, so that flag is reset
-        /// however the dialog is closed.
+        /// Stops the state machine, clears the main form's update flag and lets its polling send
+        /// again, so both are reset however the dialog is closed.
         /// </summary>
         private void Firmware_Update_FormClosing(object sender, FormClosingEventArgs e)
         {
             timer1.Enabled = false;
             ExecuteStep = 0;
             MainForm.ExecuteFWUpdate = false;
+            MainForm.EnableSendDataInTimer = true;
         }
 
         protected override void Dispose(bool disposing)

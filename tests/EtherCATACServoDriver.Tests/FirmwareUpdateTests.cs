@@ -49,16 +49,74 @@ namespace EtherCATACServoDriver.Tests
                     Session.Click(f, "btnStartUpdate");
                     Label label = Session.Field<Label>(f, "lbUpdateStatus");
                     s.Until(() => label.Text == "Firmware Update successfully, Please reboot the drive", 60);
-                    status = label.Text;
+                    status = label.Text + " " + Session.Field<Label>(f, "lbUpdatePercent").Text;
                     Session.Click(f, "btnFinish");
                 });
                 s.Menu("firmwareUpdateToolStripMenuItem1");
                 Assert.Equal("2.01", version);
                 Assert.True(download);
+                Assert.Equal("Firmware Update successfully, Please reboot the drive 100%", status);
                 Assert.Equal(mcu, s.Drive.McuImage);
                 Assert.Equal(logic, s.Drive.LogicImage);
                 Assert.False(MainForm.ExecuteFWUpdate);
                 Assert.Equal("310", s.Monitor("GView_MotionMonitor", 0).ToString());
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void ARepeatedReplyCountsOnce()
+        {
+            byte[] mcu = Image(300, 3), logic = Image(528, 4);
+            string file = ProgrammingFile(mcu, logic);
+            using (Session s = new Session())
+            {
+                s.OnDialog(f =>
+                {
+                    // Every reply is handled twice, as when the timer re-sends a request before
+                    // its reply has arrived and the drive answers both.
+                    Firmware_Update update = (Firmware_Update)f;
+                    update.GMessage += update.GMessage;
+                    s.ChooseFile(file);
+                    Session.Click(f, "btnBrowser");
+                    Session.Click(f, "btnStartUpdate");
+                    Label label = Session.Field<Label>(f, "lbUpdateStatus");
+                    s.Until(() => label.Text == "Firmware Update successfully, Please reboot the drive", 60);
+                    Session.Click(f, "btnFinish");
+                });
+                s.Menu("firmwareUpdateToolStripMenuItem1");
+                Assert.Equal(mcu, s.Drive.McuImage);
+                Assert.Equal(logic, s.Drive.LogicImage);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void DownloadAgainAfterALostPortStartsOver()
+        {
+            byte[] mcu = Image(300, 5), logic = Image(528, 6);
+            string file = ProgrammingFile(mcu, logic);
+            using (Session s = new Session())
+            {
+                s.OnDialog(f =>
+                {
+                    s.ChooseFile(file);
+                    Session.Click(f, "btnBrowser");
+                    Session.Click(f, "btnStartUpdate");
+                    Label label = Session.Field<Label>(f, "lbUpdateStatus");
+                    s.Until(() => s.Drive.LogicImage.Length > 0, 60);
+                    s.Answer("OK");
+                    s.Answer("OK");
+                    SerialPortComunicator.SerialPort.Close();
+                    s.Until(() => label.Text == "Firmware Update Error");
+                    s.Until(() => SerialPortComunicator.SerialPort.IsOpen);
+                    Session.Click(f, "btnStartUpdate");
+                    s.Until(() => label.Text == "Firmware Update successfully, Please reboot the drive", 60);
+                    Session.Click(f, "btnFinish");
+                });
+                s.Menu("firmwareUpdateToolStripMenuItem1");
+                Assert.Equal(mcu, s.Drive.McuImage);
+                Assert.Equal(logic, s.Drive.LogicImage);
             }
             File.Delete(file);
         }
