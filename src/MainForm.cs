@@ -204,7 +204,9 @@ namespace EtherCATACServoDriver
             }
             catch (Exception Ex)
             {
-                // Any write failure is reported only as a false return, with no message shown.
+                // Any write failure is reported only as a false return, with no message shown;
+                // polling is allowed again, as after a write that went out.
+                EnableSendDataInTimer = true;
                 return false;
             }
         }
@@ -316,10 +318,19 @@ namespace EtherCATACServoDriver
                 SerialPortComunicator.SerialPort.PortName = tmp.name;
                 SerialPortComunicator.SerialPort.BaudRate = 256000;
                 SerialPortComunicator.SerialPort.ReadBufferSize = 1024;
-                SerialPortComunicator.SerialPort.Open();
-                // Drops any bytes left from before the port was opened, so the first parsed line
-                // is a fresh reply.
-                SerialPortComunicator.SerialPort.DiscardInBuffer();
+                // A port in use by another program, or gone since it was listed, fails to open;
+                // that is shown, and the port stays closed.
+                try
+                {
+                    SerialPortComunicator.SerialPort.Open();
+                    // Drops any bytes left from before the port was opened, so the first parsed line
+                    // is a fresh reply.
+                    SerialPortComunicator.SerialPort.DiscardInBuffer();
+                }
+                catch (Exception Ex)
+                {
+                    MessageBox.Show("Cannot open " + tmp.name + " !\n" + Ex.Message, "Notice", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
                 if (SerialPortComunicator.SerialPort.IsOpen)
                 {
                     // The timer is started only after a successful open, because every tick polls

@@ -28,6 +28,12 @@ namespace EtherCATACServoDriver.Tests
             {
                 Assert.Equal(new[] { "Cannot found device !" }, s.Messages);
                 Assert.True(s.Tool<ToolStripMenuItem>("connectToolStripMenuItem").Enabled);
+                // A listed port that is gone fails to open: that is said, and Connect stays offered.
+                Environment.SetEnvironmentVariable("WIN32_SERIALPORT", "/dev/gone|USB\\VID_044C&PID_5740\\0001|USB Serial Device");
+                s.Answer("OK");
+                s.Menu("connectToolStripMenuItem");
+                Assert.StartsWith("Cannot open /dev/gone !", s.Messages.Last());
+                Assert.True(s.Tool<ToolStripMenuItem>("connectToolStripMenuItem").Enabled);
                 s.Plug(true);
                 s.Menu("connectToolStripMenuItem");
                 s.WaitReady();
