@@ -141,7 +141,7 @@ namespace EtherCATACServoDriver
                     btnResetError.Enabled = true;
 
                     // The switch matches the full 16-bit code, not the low byte. If a code is not
-                    // listed, the three text boxes keep whatever they held before.
+                    // listed, the three text boxes are cleared, so no earlier alarm's text stays.
                     switch (MainForm.ErrorCode)
                     {
                         // Each case sets the first line with = and appends the rest with +=, so
@@ -165,9 +165,9 @@ namespace EtherCATACServoDriver
                             break;
                         case 0xFF03:
                             txtErrorCause.Text = "- A malfunction was caused by noise or not stable\r\n";
-                            txtErrorCause.Text += "- A failure occurred in the Servo Drive";
-                            txtErrorCause.Text += "- The position unit is outside of the setting range";
-                            txtErrorCause.Text += "- The speed unit is outside of the setting range";
+                            txtErrorCause.Text += "- A failure occurred in the Servo Drive\r\n";
+                            txtErrorCause.Text += "- The position unit is outside of the setting range\r\n";
+                            txtErrorCause.Text += "- The speed unit is outside of the setting range\r\n";
                             txtErrorCause.Text += "- The acceleration unit is outside of the setting range\r\n";
                             txtErrorCause.Text += "- Another parameter setting is outside of the setting range\r\n";
                             txtErrorCause.Text += "- A failure occurred in the Servo Drive\r\n";
@@ -187,10 +187,11 @@ namespace EtherCATACServoDriver
                             txtCorAct.Text += "- Set the parameters to values within the setting ranges\r\n";
                             txtCorAct.Text += "- The Servo Drive may be faulty. Replace the Servo Drive";
                             break;
-                        // This case sets no investigation text, so txtInvAct keeps its earlier
-                        // contents.
+                        // This case has no investigation text, so txtInvAct is cleared.
                         case 0xFF04:
                             txtErrorCause.Text = "- The Servo ON command (Enable Operation command) was sent from the host controller after a utility function that turns ON the Servomotor was executed";
+
+                            txtInvAct.Text = "";
 
                             txtCorAct.Text = "- Turn the power supply to the Servo Drive OFF and ON again. Or, execute a software reset";
                             break;
@@ -276,7 +277,7 @@ namespace EtherCATACServoDriver
                             txtErrorCause.Text += "- The Servo Drive installation orientation is not correct or there is insufficient space around the Servo Drive\r\n";
                             txtErrorCause.Text += "- A failure occurred in the Servo Drive";
 
-                            txtInvAct.Text = "- Check the surrounding temperature of Servo Drive installation environment";
+                            txtInvAct.Text = "- Check the surrounding temperature of Servo Drive installation environment\r\n";
                             txtInvAct.Text += "- Check the alarm display to see if there is an overload alarm\r\n";
                             txtInvAct.Text += "- Check the Servo Drive installation conditions\r\n";
 
@@ -302,7 +303,7 @@ namespace EtherCATACServoDriver
                             txtInvAct.Text += "- Check the load during operation\r\n";
                             txtInvAct.Text += "- Check the Servo Drive installation conditions\r\n";
 
-                            txtCorAct.Text = "- Lower the surrounding temperature by improving the installation conditions of the machine";
+                            txtCorAct.Text = "- Lower the surrounding temperature by improving the installation conditions of the machine\r\n";
                             txtCorAct.Text += "- Reconsider the load and operating conditions\r\n";
                             txtCorAct.Text += "- Install the Servo Drive according to specifications\r\n";
                             txtCorAct.Text += "- The Servo Drive may be faulty. Replace the Servo Drive";
@@ -314,7 +315,7 @@ namespace EtherCATACServoDriver
 
                             txtInvAct.Text = "- Check the Servomotor wiring";
 
-                            txtCorAct.Text = "- Make sure that the Servomotor is correctly wired";
+                            txtCorAct.Text = "- Make sure that the Servomotor is correctly wired\r\n";
                             txtCorAct.Text += "- If the motor wiring is correct and an alarm still occurs after turning the power supply OFF and ON again, the Servomotor may be faulty. Replace the Servomotor\r\n";
                             txtCorAct.Text += "- Turn the power supply to the Servo Drive OFF and ON again. If an alarm still occurs, the Servo Drive may be faulty. Replace the Servo Drive\r\n";
                             break;
@@ -348,6 +349,9 @@ namespace EtherCATACServoDriver
                             txtCorAct.Text = "- Reconnect the encoder connector and check the encoder wiring\r\n";
                             txtCorAct.Text += "- Improve the operating environmental, and replace the cable. If the alarm still occurs, replace the Servo Driver\r\n";
                             txtCorAct.Text += "- Correct the wiring around the encoder by separating the Encoder Cable from the Servomotor Main Circuit Cable or by grounding the encoder\r\n";
+                            break;
+                        default:
+                            txtErrorCause.Text = txtInvAct.Text = txtCorAct.Text = "";
                             break;
                     }
                 }
