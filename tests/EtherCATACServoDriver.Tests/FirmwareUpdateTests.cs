@@ -64,23 +64,23 @@ namespace EtherCATACServoDriver.Tests
             File.Delete(file);
         }
 
-        [Fact]
-        public void ARepeatedReplyCountsOnce()
+        /// <summary>
+        /// Loads a programming file, presses Download, runs meddle on the dialog while the update
+        /// runs, waits for it to succeed and checks that the drive holds both images whole.
+        /// </summary>
+        static void DownloadWhole(int seed, Action<Session, Firmware_Update, Label> meddle)
         {
-            byte[] mcu = Image(300, 3), logic = Image(528, 4);
+            byte[] mcu = Image(300, seed), logic = Image(528, seed + 1);
             string file = ProgrammingFile(mcu, logic);
             using (Session s = new Session())
             {
                 s.OnDialog(f =>
                 {
-                    // Every reply is handled twice, as when the timer re-sends a request before
-                    // its reply has arrived and the drive answers both.
-                    Firmware_Update update = (Firmware_Update)f;
-                    update.GMessage += update.GMessage;
                     s.ChooseFile(file);
                     Session.Click(f, "btnBrowser");
                     Session.Click(f, "btnStartUpdate");
                     Label label = Session.Field<Label>(f, "lbUpdateStatus");
+                    meddle(s, (Firmware_Update)f, label);
                     s.Until(() => label.Text == "Firmware Update successfully, Please reboot the drive", 60);
                     Session.Click(f, "btnFinish");
                 });
@@ -92,33 +92,26 @@ namespace EtherCATACServoDriver.Tests
         }
 
         [Fact]
+        public void ARepeatedReplyCountsOnce()
+        {
+            // Every reply is handled twice, as when the timer re-sends a request before its reply
+            // has arrived and the drive answers both; the first tick has not run yet.
+            DownloadWhole(3, (s, update, label) => update.GMessage += update.GMessage);
+        }
+
+        [Fact]
         public void DownloadAgainAfterALostPortStartsOver()
         {
-            byte[] mcu = Image(300, 5), logic = Image(528, 6);
-            string file = ProgrammingFile(mcu, logic);
-            using (Session s = new Session())
+            DownloadWhole(5, (s, update, label) =>
             {
-                s.OnDialog(f =>
-                {
-                    s.ChooseFile(file);
-                    Session.Click(f, "btnBrowser");
-                    Session.Click(f, "btnStartUpdate");
-                    Label label = Session.Field<Label>(f, "lbUpdateStatus");
-                    s.Until(() => s.Drive.LogicImage.Length > 0, 60);
-                    s.Answer("OK");
-                    s.Answer("OK");
-                    SerialPortComunicator.SerialPort.Close();
-                    s.Until(() => label.Text == "Firmware Update Error");
-                    s.Until(() => SerialPortComunicator.SerialPort.IsOpen);
-                    Session.Click(f, "btnStartUpdate");
-                    s.Until(() => label.Text == "Firmware Update successfully, Please reboot the drive", 60);
-                    Session.Click(f, "btnFinish");
-                });
-                s.Menu("firmwareUpdateToolStripMenuItem1");
-                Assert.Equal(mcu, s.Drive.McuImage);
-                Assert.Equal(logic, s.Drive.LogicImage);
-            }
-            File.Delete(file);
+                s.Until(() => s.Drive.LogicImage.Length > 0, 60);
+                s.Answer("OK");
+                s.Answer("OK");
+                SerialPortComunicator.SerialPort.Close();
+                s.Until(() => label.Text == "Firmware Update Error");
+                s.Until(() => SerialPortComunicator.SerialPort.IsOpen);
+                Session.Click(update, "btnStartUpdate");
+            });
         }
 
         [Fact]
