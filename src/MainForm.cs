@@ -222,7 +222,7 @@ namespace EtherCATACServoDriver
             }
         }
 
-        private void Form5_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             InitParameter();
             // The receive handler is attached before the port is opened, so the first reply after
@@ -355,7 +355,7 @@ namespace EtherCATACServoDriver
 
         }
 
-        private void Form5_FormClosing(object sender, FormClosingEventArgs e)
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Cancelling the close leaves both the port and the timer running.
             if (MessageBox.Show("Do you want to exit Application ?", "Application Name",
@@ -944,7 +944,7 @@ namespace EtherCATACServoDriver
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Form5_FormClosing stops timer1 once the exit is confirmed, so answering No keeps polling.
+            // MainForm_FormClosing stops timer1 once the exit is confirmed, so answering No keeps polling.
             this.Close();
         }
 
