@@ -650,7 +650,7 @@ namespace EtherCATACServoDriver
                         {
                             // Shown as lowercase hex without padding. Example: 0xFF05 is shown as
                             // "0xff05".
-                            GView_StatusMonitor.Rows[6].Cells[2].Value = "0x" + Convert.ToString((int)ErrorCode, 16);
+                            GView_StatusMonitor.Rows[6].Cells[2].Value = "0x" + Convert.ToString(ErrorCode, 16);
                         }
                         // Every accepted motion monitor reply sets the status to Ready and hides
                         // the progress bar left by the parameter read.
@@ -780,10 +780,7 @@ namespace EtherCATACServoDriver
 
         private void btn_RefreshComPort_Click(object sender, EventArgs e)
         {
-            byte[] TmpBuffer = new byte[1];
-
             Refresh_Form();
-            TmpBuffer[0] = 0x01;
         }
 
         private void Refresh_Form()
@@ -834,7 +831,7 @@ namespace EtherCATACServoDriver
                             // The FormClosed handler nulls the field, which is what allows the
                             // form to be opened again and releases the exclusion checks.
                             fJogManual.FormClosed += new FormClosedEventHandler(fJogManual_FormClosed);
-                            fJogManual.Owner = (Form)this;
+                            fJogManual.Owner = this;
                             fJogManual.Show();
                         }
                     }
@@ -883,7 +880,7 @@ namespace EtherCATACServoDriver
                             fJogProgram.ShowInTaskbar = false;
                             fJogProgram.TopLevel = true;
                             fJogProgram.FormClosed += new FormClosedEventHandler(fJogProgram_FormClosed);
-                            fJogProgram.Owner = (Form)this;
+                            fJogProgram.Owner = this;
                             fJogProgram.Show();
                         }
                     }
@@ -932,10 +929,7 @@ namespace EtherCATACServoDriver
 
         private void refreshComportToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            byte[] TmpBuffer = new byte[1];
-
             Refresh_Form();
-            TmpBuffer[0] = 0x01;
             if (SerialPortComunicator.SerialPort.IsOpen)
             {
                 SerialPortComunicator.SerialPort.DiscardInBuffer();
@@ -993,7 +987,7 @@ namespace EtherCATACServoDriver
                 fTrace = new Trace();
                 fTrace.FormClosed += new FormClosedEventHandler(FTrace_FormClosed);
                 fTrace.ShowInTaskbar = false;
-                fTrace.Owner = (Form)this;
+                fTrace.Owner = this;
                 fTrace.Show();
                 analyzeStatisticsToolStripMenuItem.Enabled = true;
             }
@@ -1595,7 +1589,7 @@ namespace EtherCATACServoDriver
                 fAlarm.TopLevel = true;
                 fAlarm.FormClosed += new FormClosedEventHandler(fAlarm_FormClosed);
                 fAlarm.ShowInTaskbar = false;
-                fAlarm.Owner = (Form)this;
+                fAlarm.Owner = this;
                 fAlarm.Show();
             }
         }
@@ -1635,7 +1629,7 @@ namespace EtherCATACServoDriver
                     fTorqueCtrl.TopLevel = true;
                     fTorqueCtrl.FormClosed += new FormClosedEventHandler(fTorqueCtrl_FormClosed);
                     fTorqueCtrl.ShowInTaskbar = false;
-                    fTorqueCtrl.Owner = (Form)this;
+                    fTorqueCtrl.Owner = this;
                     fTorqueCtrl.Show();
                 }
             }
