@@ -96,8 +96,6 @@ namespace EtherCATACServoDriver
 
         private void btnBrowser_Click(object sender, EventArgs e)
         {
-            String Version = "";
-
             byte MCUCheckSum = 0;
             byte PALCheckSum = 0;
 
@@ -160,10 +158,9 @@ namespace EtherCATACServoDriver
                     PALTotalPages = nPALMemoryBuffer.Length / 264;
                     PALOffsetLength = nPALMemoryBuffer.Length / 132;
 
-                    rtbxStatus.Text += "-> Load Programming File: " + ofdOpenFile.FileName.ToString() + " successfully\r\n";
+                    rtbxStatus.Text += "-> Load Programming File: " + ofdOpenFile.FileName + " successfully\r\n";
 
-                    Version = FileLines[1].Split(':')[1];
-                    txtFwVersion.Text = Version;
+                    txtFwVersion.Text = FileLines[1].Split(':')[1];
 
                     btnStartUpdate.Enabled = true;
                 }
@@ -391,7 +388,7 @@ namespace EtherCATACServoDriver
 
                         // Progress is the share of the MCU image already acknowledged; e.g. offset
                         // 1024 of 4096 bytes shows 25%.
-                        PBarUpdate.Value = (int)((100 * MCUAddressOffset))/nMCUMemoryBuffer.Length;
+                        PBarUpdate.Value = (100 * MCUAddressOffset) / nMCUMemoryBuffer.Length;
                         lbUpdatePercent.Text = PBarUpdate.Value.ToString() + "%";
                         lbUpdateStatus.Text = "Downloading MCU Program";
                     }
@@ -485,7 +482,7 @@ namespace EtherCATACServoDriver
                             }
                             else
                             {
-                                PBarUpdate.Value = (int)((100 * Delayms )/5000);
+                                PBarUpdate.Value = (100 * Delayms) / 5000;
                             }
 
                             lbUpdatePercent.Text = PBarUpdate.Value.ToString() + "%";
@@ -517,7 +514,7 @@ namespace EtherCATACServoDriver
                         // whole pages ends with its last page write.
                         if (PALOffset2 < PALOffsetLength)
                         {
-                            MainForm.Buffer[4] = Convert.ToByte(132);
+                            MainForm.Buffer[4] = 132;
                             for (short i = 0; i < 132; i++)
                             {
                                 MainForm.Buffer[5 + i] = nPALMemoryBuffer[(132 * PALOffset2) + (i)];
@@ -575,7 +572,7 @@ namespace EtherCATACServoDriver
                             btnFinish.Enabled = true;
                             return;
                         }
-                        PBarUpdate.Value = (int) (100 * (PALPageWrite)/PALTotalPages);
+                        PBarUpdate.Value = 100 * PALPageWrite / PALTotalPages;
                         lbUpdateStatus.Text = "Downloading PAL Program";
                         lbUpdatePercent.Text = PBarUpdate.Value.ToString() + "%";
                     }
@@ -768,7 +765,7 @@ namespace EtherCATACServoDriver
         private void Firmware_Update_FormClosing(object sender, FormClosingEventArgs e)
         {
             timer1.Enabled = false;
-            ExecuteStep = 0;
+            ExecuteStep = (ushort)FIRMWARE_UPDATE_STEP.IDLE;
             MainForm.ExecuteFWUpdate = false;
             MainForm.EnableSendDataInTimer = true;
         }
