@@ -406,28 +406,28 @@ namespace EtherCATACServoDriver
         private void SetText(string strBuffer)
         {
             #region General Setting
-            string[] sLenthBuffer = strBuffer.Split(',');
+            string[] sFields = strBuffer.Split(',');
             int nParameterNo = 0;
             UInt32 ReadDataSize = 0;
             int Checksum = 0;
             #endregion
 
-            if (sLenthBuffer[0] == "NAK")
+            if (sFields[0] == "NAK")
             {
                 lb_AppState.Text = "Communication Error";
             }
-            else if (sLenthBuffer[0] == "ACK")
+            else if (sFields[0] == "ACK")
             {
                 #region CheckSum The Received Data
 
                 // The checksum is the sum of fields 1 through second-to-last, taken modulo 256.
                 // Example: "ACK,3,10,20,33" sums 3+10+20 = 33, which matches. For command 9
                 // (product information) the expected checksum is the fixed value 9, not a sum.
-                if (Convert.ToInt32(sLenthBuffer[1]) != 9)
+                if (Convert.ToInt32(sFields[1]) != 9)
                 {
-                    for (int i = 1; i < (sLenthBuffer.Length - 1); i++)
+                    for (int i = 1; i < (sFields.Length - 1); i++)
                     {
-                        Checksum = Checksum + Convert.ToInt32(sLenthBuffer[i]);
+                        Checksum = Checksum + Convert.ToInt32(sFields[i]);
                     }
                 }
                 else
@@ -436,7 +436,7 @@ namespace EtherCATACServoDriver
                 }
 
                 // A mismatch drops the whole line, and no form callback runs for it.
-                if ((Checksum & 255) != Convert.ToInt32(sLenthBuffer[(sLenthBuffer.Length - 1)]))
+                if ((Checksum & 255) != Convert.ToInt32(sFields[(sFields.Length - 1)]))
                 {
                     lb_AppState.Text = "Data Checksum Error";
                     return;
@@ -447,20 +447,20 @@ namespace EtherCATACServoDriver
 
                 // Dispatch is on the command code. Replies for a tool whose form is not open are
                 // discarded.
-                switch (Convert.ToInt32(sLenthBuffer[1]))
+                switch (Convert.ToInt32(sFields[1]))
                 {
                     #region Receive Parameter from EEPROM
                     // Parameter reply. Field 2 selects the set (1 is driver, 2 is motor). Field 3
                     // is the count of numbers that follow, read as index/value pairs from field 4
                     // on. Example: field 3 = 4 means two pairs, at fields 4,5 and 6,7.
                     case 0x02:
-                        if (sLenthBuffer[2] == "1")
+                        if (sFields[2] == "1")
                         {
-                            ReadDataSize = Convert.ToUInt32(sLenthBuffer[3]) / 2;
+                            ReadDataSize = Convert.ToUInt32(sFields[3]) / 2;
                             for (int i = 0; i < ReadDataSize; i++)
                             {
-                                nParameterNo = int.Parse(sLenthBuffer[(2 * i) + 4]);
-                                int temppara = int.Parse(sLenthBuffer[(i * 2) + 5]);
+                                nParameterNo = int.Parse(sFields[(2 * i) + 4]);
+                                int temppara = int.Parse(sFields[(i * 2) + 5]);
                                 // Prev and current copies are both set to the received value, so
                                 // right after a read the two arrays agree.
                                 PrevDriverParameter[nParameterNo] = temppara;
@@ -479,15 +479,15 @@ namespace EtherCATACServoDriver
                             toolStripProgressBar1.Value = (100 * nParameterNo)/(nDriverParameterSize - 1);
                             toolStripProgressBar1.Visible = true;
                         }
-                        else if (sLenthBuffer[2] == "2")
+                        else if (sFields[2] == "2")
                         {
-                            ReadDataSize = Convert.ToUInt32(sLenthBuffer[3]) / 2;
+                            ReadDataSize = Convert.ToUInt32(sFields[3]) / 2;
                             for (int i = 0; i < ReadDataSize; i++)
                             {
-                                nParameterNo = int.Parse(sLenthBuffer[(2 * i) + 4]);
+                                nParameterNo = int.Parse(sFields[(2 * i) + 4]);
                                 // Motor values are parsed as integers and only then stored as
                                 // float, so a fractional text value fails to parse.
-                                float tempValue = int.Parse(sLenthBuffer[(2 * i) + 5]);
+                                float tempValue = int.Parse(sFields[(2 * i) + 5]);
                                 PrevMotorParameter[nParameterNo] = tempValue;
                                 MotorParameter[nParameterNo] = tempValue;
                                 if (nParameterNo == (nMotorParameterSize - 1))
@@ -502,7 +502,7 @@ namespace EtherCATACServoDriver
                         // The Parameter form gets every parameter reply, whichever set it carries.
                         if (fParameter != null)
                         {
-                            fParameter.Callback(sLenthBuffer);
+                            fParameter.Callback(sFields);
                         }
                         break;
                     #endregion
@@ -511,18 +511,18 @@ namespace EtherCATACServoDriver
                     // Motion monitor reply with fixed field positions 4 through 19. Changing the
                     // drive's field order requires changing these indices.
                     case 0x03:
-                        Vdc = float.Parse(sLenthBuffer[4]);
-                        Temperature = float.Parse(sLenthBuffer[5]);
+                        Vdc = float.Parse(sFields[4]);
+                        Temperature = float.Parse(sFields[5]);
                         // The cast to Int16 reads the value as signed 16-bit. Example: 65535
                         // becomes -1 RPM.
-                        CmdSpeed = (Int16)int.Parse(sLenthBuffer[6]);
-                        ActSpeed = (Int16)int.Parse(sLenthBuffer[7]);
-                        CmdPos = int.Parse(sLenthBuffer[8]);
-                        Actpos = int.Parse(sLenthBuffer[9]);
+                        CmdSpeed = (Int16)int.Parse(sFields[6]);
+                        ActSpeed = (Int16)int.Parse(sFields[7]);
+                        CmdPos = int.Parse(sFields[8]);
+                        Actpos = int.Parse(sFields[9]);
                         // Torque arrives in tenths of a percent. Example: 1234 becomes 123.4 %.
-                        TorqueRef = 0.1f * float.Parse(sLenthBuffer[10]);
-                        MotorPower = (Int16)int.Parse(sLenthBuffer[11]);
-                        TotalOperatingTime = UInt32.Parse(sLenthBuffer[12]);
+                        TorqueRef = 0.1f * float.Parse(sFields[10]);
+                        MotorPower = (Int16)int.Parse(sFields[11]);
+                        TotalOperatingTime = UInt32.Parse(sFields[12]);
                         // Operating time arrives in milliseconds. Example: 3723004 ms is shown as
                         // "0001:02:03.004". Total hours are shown, so the hours do not wrap at 24.
                         TimeSpan time = TimeSpan.FromMilliseconds(TotalOperatingTime);
@@ -534,13 +534,13 @@ namespace EtherCATACServoDriver
                         // Only the low 4 bits are kept. Values 1, 2, 3, 4 and 8 are shown as INIT,
                         // PREOP, BOOTSTRAP, SAFE-OP and OP, and any other value leaves the cell
                         // unchanged.
-                        EtherCATStm = Convert.ToUInt16(Int32.Parse(sLenthBuffer[13]) & 0x0F);
-                        bMainCircuit = byte.Parse(sLenthBuffer[14]);
-                        bMotorPowerOn = byte.Parse(sLenthBuffer[15]);
-                        bDynamicBrake = byte.Parse(sLenthBuffer[16]);
-                        nRotationDirection = int.Parse(sLenthBuffer[17]);
-                        bInPosition = byte.Parse(sLenthBuffer[18]);
-                        ErrorCode = UInt16.Parse(sLenthBuffer[19]);
+                        EtherCATStm = Convert.ToUInt16(Int32.Parse(sFields[13]) & 0x0F);
+                        bMainCircuit = byte.Parse(sFields[14]);
+                        bMotorPowerOn = byte.Parse(sFields[15]);
+                        bDynamicBrake = byte.Parse(sFields[16]);
+                        nRotationDirection = int.Parse(sFields[17]);
+                        bInPosition = byte.Parse(sFields[18]);
+                        ErrorCode = UInt16.Parse(sFields[19]);
                         //Monitor data
                         if (GView_MotionMonitor.Rows[0].Cells[0].EditedFormattedValue.Equals(true))
                         {
@@ -662,9 +662,9 @@ namespace EtherCATACServoDriver
                     #region Receive Trace data from Driver
                     case 0x04:
                         // Trace data is forwarded only when field 2 is "1".
-                        if ((sLenthBuffer[2] == "1") && fTrace != null)
+                        if ((sFields[2] == "1") && fTrace != null)
                         {
-                            fTrace.Callback(sLenthBuffer);
+                            fTrace.Callback(sFields);
                         }
                         break;
                     #endregion
@@ -674,7 +674,7 @@ namespace EtherCATACServoDriver
                     case 0x07:
                         if (fTuning != null)
                         {
-                            fTuning.Callback(sLenthBuffer);
+                            fTuning.Callback(sFields);
                         }
                         break;
                     #endregion
@@ -683,7 +683,7 @@ namespace EtherCATACServoDriver
                     case 0x08:
                         if (fAlarm != null)
                         {
-                            fAlarm.Callback(sLenthBuffer);
+                            fAlarm.Callback(sFields);
                         }
                         break;
                     #endregion
@@ -692,7 +692,7 @@ namespace EtherCATACServoDriver
                     case 0x09:
                         if (fProductInfo != null)
                         {
-                            fProductInfo.Callback(sLenthBuffer);
+                            fProductInfo.Callback(sFields);
                         }
                         // Clearing this flag ends the product-information request that timer1_Tick
                         // sends with top priority.
@@ -704,7 +704,7 @@ namespace EtherCATACServoDriver
                     case 0x0A:
                         if (fIOSignal != null)
                         {
-                            fIOSignal.Callback(sLenthBuffer);
+                            fIOSignal.Callback(sFields);
                         }
                         break;
                     #endregion
@@ -713,7 +713,7 @@ namespace EtherCATACServoDriver
                     case 0x0C:
                         if (fBWEvaluate != null)
                         {
-                            fBWEvaluate.Callback(sLenthBuffer);
+                            fBWEvaluate.Callback(sFields);
                         }
                         break;
                     #endregion
@@ -722,7 +722,7 @@ namespace EtherCATACServoDriver
                     case 0x0D:
                         if (fFUpdate != null)
                         {
-                            fFUpdate.GMessage(sLenthBuffer);
+                            fFUpdate.GMessage(sFields);
                         }
                         break;
                     #endregion
@@ -731,7 +731,7 @@ namespace EtherCATACServoDriver
                     case 0X0E:
                         if (fFFT != null)
                         {
-                            fFFT.Callback(sLenthBuffer);
+                            fFFT.Callback(sFields);
                         }
                         break;
                     #endregion
@@ -740,7 +740,7 @@ namespace EtherCATACServoDriver
                     case 0x0F:
                         if (fSReset != null)
                         {
-                            fSReset.Callback(sLenthBuffer);
+                            fSReset.Callback(sFields);
                         }
                         break;
                     #endregion
