@@ -65,10 +65,10 @@ namespace EtherCATACServoDriver
             ofd.Filter = "Bandwidth Measurement Results File(*.bmr)|*.bmr";
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                string[] bufferCount = System.IO.File.ReadAllLines(ofd.FileName);
+                string[] FileLines = System.IO.File.ReadAllLines(ofd.FileName);
                 // Line 0 must be the header written by btnBWESave_Click; any other file is
                 // rejected before the chart is cleared.
-                if (bufferCount[0].Split(',')[1] != "Bandwidth Measurement Results File")
+                if (FileLines[0].Split(',')[1] != "Bandwidth Measurement Results File")
                 {
                     MessageBox.Show("Cannot read this file" + "\r\n" + "It may be created by another application.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
@@ -76,14 +76,14 @@ namespace EtherCATACServoDriver
                 this.BodeChart.Series[0].Points.Clear();
                 this.BodeChart.Series[1].Points.Clear();
                 // Line 3 holds the point count. Lines 0-2 are type, time and creator.
-                BodeDataSize = Convert.ToInt16(bufferCount[3].Split(',')[1]);
+                BodeDataSize = Convert.ToInt16(FileLines[3].Split(',')[1]);
                 k = 4;
                 // Only full rows of 10 values are read, which works for the 100 and 50 point
                 // sweeps; any remainder beyond a multiple of 10 is dropped.
                 for (ushort i = 0; i < (BodeDataSize / 10); i++)
                 {
                     // Column 0 is the row label, so values start at column 1.
-                    string[] BV = bufferCount[i + k].Split(',');
+                    string[] BV = FileLines[i + k].Split(',');
                     for (ushort j = 0; j < 10; j++)
                     {
                         BodeFrequency[10 * i + j] = float.Parse(BV[j + 1]);
@@ -93,7 +93,7 @@ namespace EtherCATACServoDriver
                 k = k + BodeDataSize / 10 + 1;
                 for (ushort i = 0; i < (BodeDataSize / 10); i++)
                 {
-                    string[] BV = bufferCount[i + k].Split(',');
+                    string[] BV = FileLines[i + k].Split(',');
                     for (ushort j = 0; j < 10; j++)
                     {
                         BodeMagnitude[10 * i + j] = float.Parse(BV[j + 1]);
@@ -106,7 +106,7 @@ namespace EtherCATACServoDriver
                 k = k + BodeDataSize / 10 + 1;
                 for (ushort i = 0; i < (BodeDataSize / 10); i++)
                 {
-                    string[] BV = bufferCount[i + k].Split(',');
+                    string[] BV = FileLines[i + k].Split(',');
                     for (ushort j = 0; j < 10; j++)
                     {
                         BodePhase[10 * i + j] = float.Parse(BV[j + 1]);
