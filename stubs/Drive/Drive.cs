@@ -1,5 +1,5 @@
 // Stand-in for the EtherCAT AC servo drive, which is a device. It opens a pseudo-terminal, prints
-// the path of its serial end, and serves the drive's serial protocol (shared PROTOCOL.md) there:
+// the path of its serial end, and serves the drive's serial protocol there:
 // binary requests "cmd, sub, len, data, checksum" in, one text reply line per request out. Replies
 // are computed from a plain motor model and from what it was sent. Mono's SerialPort opens the
 // pseudo-terminal with the help of ../ptyshim (LD_PRELOAD).
