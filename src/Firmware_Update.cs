@@ -703,12 +703,13 @@ namespace EtherCATACServoDriver
                             // answered, and is ignored.
                             if (PALOffset2 < PALOffsetLength)
                             {
-                                if ((Convert.ToInt32(Buffer[4]) == 0) != (PALOffset1 == 0))
+                                bool bWantSecondHalf = Convert.ToInt32(Buffer[4]) == 0;
+                                if (bWantSecondHalf != (PALOffset1 == 0))
                                 {
                                     break;
                                 }
                                 PALOffset2++;
-                                if (Convert.ToInt32(Buffer[4]) == 0)
+                                if (bWantSecondHalf)
                                 {
                                     PALOffset1 = 132;
                                 }
